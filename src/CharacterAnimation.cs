@@ -1,0 +1,10 @@
+public enum CharacterAnimation {
+    IDLE,
+    EATING,
+    SURPRISE,
+    WALK,
+    SIT_DOWN,
+    ON_TRICYCLE,
+    SLEEP,
+    DRESS
+}

@@ -1,0 +1,3 @@
+public enum CharacterBodyPart{
+    NONE, LEFTARM, RIGHTARM, HEAD, BODY
+}

@@ -1,0 +1,3 @@
+public enum DrinkTypes {
+    NONE, WATER, JUICE, TEA
+}

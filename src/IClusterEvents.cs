@@ -1,0 +1,4 @@
+public interface IClusterEvents{
+    void OnInteractableCollected(Interactable interactable);
+    void OnInteractableReleased(Interactable interactable);
+}

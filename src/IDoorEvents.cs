@@ -1,0 +1,3 @@
+public interface IDoorEvents {
+    void OnDoorChanged(bool isDoorOpen);
+}

@@ -1,0 +1,4 @@
+public interface IReceiverStorableEvents {
+    void OnStoredInteractable(Interactable interactable);
+    void OnReleasedInteractable(Interactable interactable);
+}

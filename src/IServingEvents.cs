@@ -1,0 +1,6 @@
+/// <summary>
+/// is Used by AddServingDragAndDrop.
+/// </summary>
+public interface IServingEvents {
+    void OnServedContent();
+}

@@ -1,0 +1,4 @@
+public interface IWearableEvents {
+    void OnWearing();
+    void OnReleaseFromWearing();
+}

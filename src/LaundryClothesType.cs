@@ -1,0 +1,3 @@
+public enum LaundryClothesType{
+    DRESS, SOCKS, TSHIRT
+}

@@ -1,0 +1,3 @@
+public enum OrchardState{
+    WAITING_SHOVEL, WAITING_SEEDS, WAITING_WATER, DONE
+}

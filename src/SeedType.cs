@@ -1,0 +1,3 @@
+public enum SeedType {
+    BEET, CARROT, LETTUCE, TURNIP
+}

@@ -1,0 +1,3 @@
+public enum StorableSize {
+    NULL, SMALL, MEDIUM, BIG, EXTRA_LARGE
+}

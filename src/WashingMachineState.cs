@@ -1,0 +1,3 @@
+public enum WashingMachineState {
+    CLOSED, WAITING_CLOTHES, WAITING_DETERGENT, WORKING
+}

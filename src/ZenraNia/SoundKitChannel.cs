@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ZenraNia
+{
+    public enum SoundKitChannel
+    {
+        MUSIC_CHANNEL, SFX_CHANNEL, VOICE_CHANNEL
+    }
+}
