@@ -4,7 +4,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public class CharacterSelectionDock : MonoBehaviour {
+public class CharacterSelectionDock : MonoBehaviour, IDragAndDropEvents {
   [HideInInspector]
   public List<CharacterSelectionButton> characterSelectionButtons = new List<CharacterSelectionButton>();
 
@@ -165,6 +165,23 @@ public class CharacterSelectionDock : MonoBehaviour {
   }
 
   public void OnRoomChanged() {
+  }
+
+  public void OnDraggingOver(Interactable interactable) {
+  }
+
+  public void OnDragExit(Interactable interactable) {
+  }
+
+  /// <summary>
+  /// A character dropped on characterDetector, which is on only while the dock is empty, goes in at place 0.
+  /// </summary>
+  public bool OnDragEndedOverThis(Interactable interactable) {
+    if (interactable.InteractableType != InteractableType.CHARACTER) {
+      return false;
+    }
+    AddCharacterToDock(interactable.GetComponent<Character>(), 0);
+    return true;
   }
 
   private void PullCharacterFromDock(PointerEventData eventData) {

@@ -1,0 +1,9 @@
+using Services;
+
+namespace ZenraNia {
+    public class AnalyticsKit {
+        public void Post(string eventName) {
+            AnalyticsService.Post(eventName);
+        }
+    }
+}
