@@ -23,6 +23,7 @@ static class Game {
         Console.SetOut(printed = new StringWriter());
         GameScene.Build();
         PlayerLoop.Run(seconds);
+        Printed();
     }
 
     /// <summary>What the game printed since the last call.</summary>
