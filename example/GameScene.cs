@@ -186,7 +186,7 @@ public static class GameScene {
 
     /// <summary>
     /// The dock hangs in front of the main camera, near the bottom of its view; its panel slides up to
-    /// open. Lucy and Baby, who is not in the free version, stand in room 0, and Tom in room 1.
+    /// open. Baby, who is not in the free version, and Lucy stand in room 0, and Tom in room 1.
     /// </summary>
     static CharacterSelectionDockSlider BuildDock(GameObject mainCamera) {
         GameObject dockRoot = Make("DockRoot", mainCamera);
@@ -208,8 +208,8 @@ public static class GameScene {
         dock.bottomRightAnchor = Make("BottomRightAnchor", dockObject).transform;
         dock.bottomAnchor = Make("BottomAnchor", dockObject).transform;
 
-        string[] names = { "Lucy", "Tom", "Baby" };
-        int[] roomNumbers = { 0, 1, 0 };
+        string[] names = { "Baby", "Lucy", "Tom" };
+        int[] roomNumbers = { 0, 0, 1 };
         for (int i = 0; i < names.Length; i++) {
             Interactable body = Thing(names[i], Find("Room" + roomNumbers[i]), InteractableType.CHARACTER, new Vector3(3 * i - 3, 0, 0));
             Add<CharacterAnimationController>(body.gameObject);

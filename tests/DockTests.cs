@@ -3,8 +3,8 @@ using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>
-/// J13 to J15: the dock's slider, pulling a character out and putting it back. Lucy and Baby (locked
-/// in the free version) stand in room 0, Tom in room 1.
+/// J13 to J15: the dock's slider, pulling a character out and putting it back. Baby (locked in the
+/// free version, first in the dock) and Lucy stand in room 0, Tom in room 1.
 /// </summary>
 public class DockTests {
     static void OpenDockInRoom(int room) {
@@ -45,7 +45,7 @@ public class DockTests {
     [Fact]
     public void PulledCharacterAppearsUnderTheFingerAndASidewaysDragReleasesTheButton() {
         OpenDockInRoom(2);
-        Assert.Equal(new[] { -0.7f, 0f, 0.7f }, new[] { Game.Local("ButtonLucy").x, Game.Local("ButtonTom").x, Game.Local("ButtonBaby").x });
+        Assert.Equal(new[] { -0.7f, 0f, 0.7f }, new[] { Game.Local("ButtonBaby").x, Game.Local("ButtonLucy").x, Game.Local("ButtonTom").x });
         Player.Drag("ButtonLucy", new Vector2(960, 100), new Vector2(1500, 150), null);
         PlayerLoop.Run(0.4f);
         Assert.Equal(0f, Game.Local("ViewLucy").y);
@@ -56,12 +56,13 @@ public class DockTests {
         Assert.True(tom.gameObject.activeSelf && !tom.isCharacterInDock);
         Assert.Equal(Game.Find("Room2").transform, tom.transform.parent);
         Assert.Contains(tom, Game.Get<Room>("Room2").characters);
+        Assert.DoesNotContain(tom, Game.Get<Room>("Room1").characters);
         Assert.True(tom.characterAnimation.currentAnimation == CharacterAnimation.IDLE && tom.characterAnimation.eyesNormal);
         float depth = tom.transform.position.z - Camera.main.transform.position.z;
         Assert.Equal(Camera.main.ScreenToWorldPoint(new Vector3(900, 500, depth)), tom.transform.position);
-        Assert.False(Game.Find("ViewTom").activeSelf);
+        Assert.False(Game.Find("ViewTom").activeSelf || Game.Find("DetectorTom").GetComponent<BoxCollider>().enabled);
         PlayerLoop.Run(0.3f);
-        Assert.Equal(new[] { -0.35f, 0.35f }, new[] { Game.Local("ButtonLucy").x, Game.Local("ButtonBaby").x });
+        Assert.Equal(new[] { -0.35f, 0.35f }, new[] { Game.Local("ButtonBaby").x, Game.Local("ButtonLucy").x });
     }
 
     [Fact]
@@ -74,7 +75,7 @@ public class DockTests {
         Assert.DoesNotContain(tom, Game.Get<Room>("Room2").characters);
         Assert.True(Game.Find("ViewTom").activeSelf);
         PlayerLoop.Run(0.3f);
-        Assert.Equal(new[] { -0.7f, 0f }, new[] { Game.Local("ButtonTom").x, Game.Local("ButtonLucy").x });
+        Assert.Equal(new[] { 0f, 0.7f }, new[] { Game.Local("ButtonTom").x, Game.Local("ButtonLucy").x });
 
         // In room 0 the dock is empty once Tom is out: the dock's own detector takes him back.
         Game.ChangeRoom("LeftArrow", 2);
