@@ -20,9 +20,8 @@ namespace UnityEngine {
     public static class Time {
         static double elapsed, sinceLevelLoad;
         public static float time => (float)elapsed;
-        public static float deltaTime { get; private set; }
         public static float timeSinceLevelLoad => (float)sinceLevelLoad;
-        internal static void Advance(float step) { deltaTime = step; elapsed += step; sinceLevelLoad += step; }
+        internal static void Advance(float step) { elapsed += step; sinceLevelLoad += step; }
         internal static void Reset() { elapsed = sinceLevelLoad = 0; }
     }
 
@@ -99,6 +98,5 @@ namespace UnityEngine {
     public class Collision {
         public Collision(Collider collider) { this.collider = collider; }
         public Collider collider { get; }
-        public GameObject gameObject => collider.gameObject;
     }
 }
