@@ -55,8 +55,10 @@ public class CharacterSelectionDockSlider : MonoBehaviour, IBeginDragHandler, ID
       final = collapsedPosition;
       slope = Mathf.Abs(deltaY * 0.5f);
       if (slope > 1) {
-        // Dragging more than 2 units below the collapsed position forces the drag to end.
+        // Dragging more than 2 units below the collapsed position forces the drag to end; pointerDrag
+        // stops further drag events and the release's end drag.
         ExecuteEvents.Execute(eventData.pointerPress, eventData, ExecuteEvents.endDragHandler);
+        eventData.pointerDrag = null;
       }
     } else if (final > expandedPosition) {
       final = expandedPosition;
@@ -65,6 +67,7 @@ public class CharacterSelectionDockSlider : MonoBehaviour, IBeginDragHandler, ID
       slope = expandedPosition - Mathf.Abs(deltaY);
       if (slope < -0.35f) {
         ExecuteEvents.Execute(eventData.pointerPress, eventData, ExecuteEvents.endDragHandler);
+        eventData.pointerDrag = null;
       }
     }
 
@@ -92,6 +95,8 @@ public class CharacterSelectionDockSlider : MonoBehaviour, IBeginDragHandler, ID
   void IPointerClickHandler.OnPointerClick(PointerEventData eventData) {
     // Clicks that were part of a drag are ignored so release after dragging does not toggle twice.
     if (!eventData.dragging) {
+      // Set until the elastic scale finishes so Update's idle wobble does not override the tweens.
+      isDragging = true;
       if (dockOpened) {
         CloseDock();
         dragger.DOScale(new Vector3(0.8f, 1.2f, 1f), 0.1f);
@@ -99,7 +104,9 @@ public class CharacterSelectionDockSlider : MonoBehaviour, IBeginDragHandler, ID
         OpenDock();
         dragger.DOScale(new Vector3(1.2f, 0.8f, 1f), 0.1f);
       }
-      dragger.DOScale(Vector3.one, 0.5f).SetDelay(0.15f).SetEase(Ease.OutElastic);
+      dragger.DOScale(Vector3.one, 0.5f).SetDelay(0.15f).SetEase(Ease.OutElastic).OnComplete(() => {
+        isDragging = false;
+      });
     }
   }
 
