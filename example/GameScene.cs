@@ -228,10 +228,10 @@ public static class GameScene {
         GameObject basket = Make("Basket", room);
         basket.transform.localPosition = new Vector3(4, 0, 0);
         Add<BoxCollider>(basket);
-        LaundryFlasket flasket = Add<LaundryFlasket>(basket);
-        flasket.ReceiverCluster = Add<ReceiverCluster>(basket);
-        flasket.FlasketContent = Make("BasketContent", basket).transform;
-        flasket.FlasketContent.localScale = new Vector3(1, 0.25f, 1);
+        LaundryBasket laundryBasket = Add<LaundryBasket>(basket);
+        laundryBasket.ReceiverCluster = Add<ReceiverCluster>(basket);
+        laundryBasket.BasketContent = Make("BasketContent", basket).transform;
+        laundryBasket.BasketContent.localScale = new Vector3(1, 0.25f, 1);
         Thing("Sock", room, InteractableType.LAUNDRY_CLOTHES, new Vector3(-4, 0, 0));
         Thing("Shirt", room, InteractableType.LAUNDRY_CLOTHES, new Vector3(-2, 0, 0));
         Thing("Apple", room, InteractableType.FRUIT, new Vector3(2, 0, 0));

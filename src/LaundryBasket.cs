@@ -3,9 +3,9 @@ using DG.Tweening;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-public class LaundryFlasket : MonoBehaviour, IDragAndDropEvents, IClusterEvents {
+public class LaundryBasket : MonoBehaviour, IDragAndDropEvents, IClusterEvents {
     public ReceiverCluster ReceiverCluster;
-    public Transform FlasketContent;
+    public Transform BasketContent;
     private int numClothes = 0;
 
     public void OnDraggingOver(Interactable interactable) {
@@ -31,10 +31,10 @@ public class LaundryFlasket : MonoBehaviour, IDragAndDropEvents, IClusterEvents 
         numClothes++;
         // Content height is 0.25 plus 0.25 per item held: empty gives 0.25, three clothes give
         // 1.0. The count is not clamped, so extra releases shrink it further.
-        FlasketContent.DOScale(new Vector3(1f, .25f + 0.25f * numClothes, 1f), 0.2f);
+        BasketContent.DOScale(new Vector3(1f, .25f + 0.25f * numClothes, 1f), 0.2f);
     }
     public void OnInteractableReleased(Interactable interactable) {
         numClothes--;
-        FlasketContent.DOScale(new Vector3(1f, .25f + 0.25f * numClothes, 1f), 0.2f);
+        BasketContent.DOScale(new Vector3(1f, .25f + 0.25f * numClothes, 1f), 0.2f);
     }
 }
