@@ -41,11 +41,11 @@ public class GameTitleController : MonoBehaviour {
       timerAnimation = null;
     }
 
-    Smok1Anim();
+    Smoke1Anim();
 
     // The second smoke starts one second after the first, so the two two-second loops stay half a
     // cycle apart.
-    timerAnimation = DOTween.Sequence().AppendInterval(1.0f).AppendCallback(Smok2Anim);
+    timerAnimation = DOTween.Sequence().AppendInterval(1.0f).AppendCallback(Smoke2Anim);
   }
 
   private void ResetAll() {
@@ -63,7 +63,7 @@ public class GameTitleController : MonoBehaviour {
     StoriesTransform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
   }
 
-  private void Smok1Anim() {
+  private void Smoke1Anim() {
     Color tempColor = Smoke1Image.color;
     tempColor.a = 1f;
     Smoke1Image.color = tempColor;
@@ -76,10 +76,10 @@ public class GameTitleController : MonoBehaviour {
     Smoke1Transform.DOLocalRotate(new Vector3(0, 0, 90), 2f);
     Smoke1Transform.DOLocalMoveX(-40, 2f).SetEase(Ease.InOutQuad);
     // Restarts itself on completion, so the smoke loops until its tweens are killed.
-    Smoke1Transform.DOLocalMoveY(550, 2f).SetEase(Ease.OutQuint).OnComplete(Smok1Anim);
+    Smoke1Transform.DOLocalMoveY(550, 2f).SetEase(Ease.OutQuint).OnComplete(Smoke1Anim);
   }
 
-  private void Smok2Anim() {
+  private void Smoke2Anim() {
     Color tempColor = Smoke2Image.color;
     tempColor.a = 1f;
     Smoke2Image.color = tempColor;
@@ -92,7 +92,7 @@ public class GameTitleController : MonoBehaviour {
     Smoke2Transform.DOLocalRotate(new Vector3(0, 0, 90), 2f);
     Smoke2Transform.DOLocalMoveX(-40, 2f).SetEase(Ease.InOutQuad);
     // Restarts itself on completion, looping like the first smoke.
-    Smoke2Transform.DOLocalMoveY(550, 2f).SetEase(Ease.OutQuint).OnComplete(Smok2Anim);
+    Smoke2Transform.DOLocalMoveY(550, 2f).SetEase(Ease.OutQuint).OnComplete(Smoke2Anim);
   }
 
   private void Update() {
