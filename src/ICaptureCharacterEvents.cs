@@ -23,7 +23,7 @@ public interface ICaptureCharacterEvents{
     /// <summary>
     /// Called on OnTouchDetectorMove, when is not dragging a character
     /// </summary>
-    void OnDragWithoutCapturedCharacter(Interactable ineractable);
+    void OnDragWithoutCapturedCharacter(Interactable interactable);
 
     /// <summary>
     /// Called on OnTouchDetectorMove, when is dragging a character and an wearable over it
