@@ -56,7 +56,7 @@ public class CameraController2D : MonoBehaviour {
         if (IsLandscape == false)
             landscapeRatio = 1.5f;
 
-        float actualRatio = (float)Screen.height / (float)Screen.width;
+        float actualRatio = (float)Screen.height / Screen.width;
 
         if (GetComponent<Camera>().orthographic == true)
         {

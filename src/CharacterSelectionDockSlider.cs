@@ -89,7 +89,7 @@ public class CharacterSelectionDockSlider : MonoBehaviour, IBeginDragHandler, ID
     // override it.
     dragger.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutElastic).OnComplete(() => {
       isDragging = false;
-    }); ;
+    });
   }
 
   void IPointerClickHandler.OnPointerClick(PointerEventData eventData) {

@@ -64,7 +64,7 @@ public class MoreAppsPopup : PopupUIManagerWindowBase {
 				moreAppsAd.Id = GameManager.instance.adBundleLoader.loadedMoreAppsAssetBundle.moreAppsUnits[i].id;
 				moreAppsAd.icon.sprite = GameManager.instance.adBundleLoader.loadedMoreAppsAssetBundle.moreAppsUnits[i].icon;
 
-				// Titles and Subtitles Pupulation
+				// Titles and Subtitles Population
 				SupportedLanguage selectedLanguage = GameManager.instance.languageKit.GetLanguage();
 				// Any language other than these three keeps whatever text the slot already had.
 				if(selectedLanguage == SupportedLanguage.English){
