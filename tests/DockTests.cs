@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>
-/// J13 to J15: the dock's slider, pulling a character out and putting it back. Baby (locked in the
+/// The dock's slider, pulling a character out and putting it back. Baby (locked in the
 /// free version, first in the dock) and Lucy stand in room 0, Tom in room 1.
 /// </summary>
 public class DockTests {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J7: the full-version offer from room 3 on, and the purchase.
+/// The full-version offer from room 3 on, and the purchase.
 /// </summary>
 public class FullVersionTests {
     static bool Active(string name) => Game.Find(name).activeSelf;

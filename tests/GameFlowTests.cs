@@ -3,7 +3,7 @@ using Xunit;
 using ZenraNia;
 
 /// <summary>
-/// J3 to J6 on the example's scene: the title, Play with its introduction, Home and the rooms.
+/// On the example's scene: the title, Play with its introduction, Home and the rooms.
 /// </summary>
 public class GameFlowTests {
     static bool Active(string name) => Game.Find(name).activeSelf;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J17 and J18: the laundry basket and the floating balloon in room 1.
+/// The laundry basket and the floating balloon in room 1.
 /// </summary>
 public class InteractableTests {
     static float Content() => Game.Find("BasketContent").transform.localScale.y;

@@ -5,7 +5,7 @@ using Xunit;
 using ZenraNia;
 
 /// <summary>
-/// J11 and J12: the more-apps button on the title and the popup, from the ad server's bundle.
+/// The more-apps button on the title and the popup, from the ad server's bundle.
 /// </summary>
 public class MoreAppsTests {
     [Fact]

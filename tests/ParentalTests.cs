@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J8 to J10: the parental gate, the panel's settings and its links.
+/// The parental gate, the panel's settings and its links.
 /// </summary>
 public class ParentalTests {
     [Fact]

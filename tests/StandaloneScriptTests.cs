@@ -5,10 +5,10 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The first commit's camera, edge, effects and title scripts on the stand-ins alone, each woken and
+/// The camera, edge, effects and title scripts on the stand-ins alone, each woken and
 /// run by the player loop.
 /// </summary>
-public class FirstCommitTests {
+public class StandaloneScriptTests {
     /// <summary>Makes objects under an inactive root, then activates it, as a scene loads.</summary>
     static void Load(Action<GameObject> build) {
         PlayerLoop.Reset();
